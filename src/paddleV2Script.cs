@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class PaddleV2Script : MonoBehaviour {
+
+	private float velocity;
+	public bool followMouse = true;
+	private Vector2 previousPosition = Vector2.zero;
+	private Vector3 movementVector = Vector2.zero;
+
+	void Start () {
+		Screen.showCursor = false;
+	}
+
+	void Update () {
+		movementVector.x = Input.GetAxis("Horizontal");
+		movementVector.y = Input.GetAxis("Vertical");
+	}
+	
+    void FixedUpdate()
+	{
+	    Vector2 direction_vector = Vector2.zero;
+		
+		// Abs drops the sign, so velocity is the distance moved per physics step, with no
+		// direction.
+		direction_vector.x = Mathf.Abs(transform.position.x - previousPosition.x);
+		direction_vector.y = Mathf.Abs(transform.position.y - previousPosition.y);
+		
+		velocity = direction_vector.magnitude;
+		
+		// Stored after measuring, so the next step compares against this step's position.
+		previousPosition.x = transform.position.x;
+		previousPosition.y = transform.position.y;
+    }
+	
+	public float getVelocity()
+	{
+		return velocity;
+	}
+}
