@@ -8,8 +8,8 @@ using UnityEngine;
 /// </summary>
 public class Program
 {
-    private const string usage = "usage: AXIS VALUE (AXIS: Horizontal, Vertical, HorizontalPlayer2, VerticalPlayer2) | puck X Y | enter NAME | step N";
     private static readonly string[] axisNames = { "Horizontal", "Vertical", "HorizontalPlayer2", "VerticalPlayer2" };
+    private static readonly string usage = "usage: AXIS VALUE (AXIS: " + string.Join(", ", axisNames) + ") | puck X Y | enter NAME | step N";
 
     private static GameObject puck;
     private static GameObject boards;
