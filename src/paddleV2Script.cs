@@ -9,6 +9,8 @@ public class PaddleV2Script : MonoBehaviour {
 
 	void Start () {
 		Screen.showCursor = false;
+		previousPosition.x = transform.position.x;
+		previousPosition.y = transform.position.y;
 	}
 
 	void Update () {

@@ -130,12 +130,12 @@ public class ScriptTests
     [Fact]
     public void PaddleV2VelocityIsTheDistanceMovedInOneStep()
     {
-        PaddleV2Script paddle = Make("Paddle", 0, 0).AddComponent<PaddleV2Script>();
+        PaddleV2Script paddle = Make("Paddle", 3, 4).AddComponent<PaddleV2Script>();
         paddle.gameObject.SendMessage("Start");
         Frame(paddle);
         Assert.Equal(0, paddle.getVelocity());
 
-        paddle.transform.position = new Vector3(-3, -4, 0);
+        paddle.transform.position = new Vector3(0, 0, 0);
         Frame(paddle);
         Assert.Equal(5, paddle.getVelocity(), 3);
     }
