@@ -20,14 +20,14 @@ public class PaddleV2Script : MonoBehaviour {
 	
     void FixedUpdate()
 	{
-	    Vector2 direction_vector = Vector2.zero;
+	    Vector2 distanceMoved = Vector2.zero;
 		
 		// Abs drops the sign, so velocity is the distance moved per physics step, with no
 		// direction.
-		direction_vector.x = Mathf.Abs(transform.position.x - previousPosition.x);
-		direction_vector.y = Mathf.Abs(transform.position.y - previousPosition.y);
+		distanceMoved.x = Mathf.Abs(transform.position.x - previousPosition.x);
+		distanceMoved.y = Mathf.Abs(transform.position.y - previousPosition.y);
 		
-		velocity = direction_vector.magnitude;
+		velocity = distanceMoved.magnitude;
 		
 		// Stored after measuring, so the next step compares against this step's position.
 		previousPosition.x = transform.position.x;
